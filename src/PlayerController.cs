@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class PlayerController : MonoBehaviour {
 
-	public enum playerStates{run,jump,ideal,attack1,attack2,attack3,dead};
+	public enum playerStates{run,jump,ideal,attack1,attack2,attack3,dead,slide};
 
 	public Texture[] runTextures;
 	public Texture[] jumpTexture;
