@@ -59,6 +59,7 @@ public class PlayerController : MonoBehaviour {
 		if(InGameUiChild.isSwordAttack && presentPlayerState != playerStates.attack1 && presentPlayerState != playerStates.jump)//attack 1
 		{
 			presentPlayerState = playerStates.attack1;
+			textureSlideCounter = 0;
 			canShoot = true;
 			InGameUiChild.isSwordAttack = false;
 		}
@@ -66,6 +67,7 @@ public class PlayerController : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.B) || InGameUiChild.isShurikenAttack)
 		{
 			presentPlayerState = playerStates.attack2;
+			textureSlideCounter = 0;
 			canShoot1 = true;
 			InGameUiChild.isShurikenAttack = false;
 		}
@@ -73,6 +75,7 @@ public class PlayerController : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.N) || InGameUiChild.isKunaiAttack)
 		{
 			presentPlayerState = playerStates.attack3;
+			textureSlideCounter = 0;
 			canShoot2 = true;
 			InGameUiChild.isKunaiAttack = false;
 		}
