@@ -44,10 +44,10 @@ public class SceneTests {
 		loading.playerMaterial = new Material();
 		loading.dotMaterial = new Material();
 		loading.runAnimationSpeed = 5;
-		loading.dotAnimationSpeed = 2;
+		loading.dotAnimationSpeed = 4;
 		Scenes.Run(0.5f);
 		Assert.Equal("run2", loading.playerMaterial.mainTexture.name);
-		Assert.Equal("dot1", loading.dotMaterial.mainTexture.name);
+		Assert.Equal("dot2", loading.dotMaterial.mainTexture.name);
 		Scenes.Run(10 / 60f);
 		Assert.Equal("run0", loading.playerMaterial.mainTexture.name);
 		Assert.Equal("dot1", loading.dotMaterial.mainTexture.name);
@@ -99,10 +99,13 @@ public class SceneTests {
 		follow.transform.position = new Vector3(9, -5, 0);
 		Engine.Frame(1 / 60f);
 		Assert.Equal(new Vector3(8, 1, -1), cam.position);
-		follow.followVertical = true;
-		follow.transform.position = new Vector3(8, 10, 0);
+		follow.transform.position = new Vector3(3, -5, 0);
 		Engine.Frame(1 / 60f);
-		Assert.Equal(new Vector3(8, 8, -1), cam.position);
+		Assert.Equal(new Vector3(13, 1, -1), cam.position);
+		follow.followVertical = true;
+		follow.transform.position = new Vector3(13, 10, 0);
+		Engine.Frame(1 / 60f);
+		Assert.Equal(new Vector3(13, 8, -1), cam.position);
 	}
 
 	// Job 13: clean-up
