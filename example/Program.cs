@@ -22,7 +22,7 @@ void Show(string step) {
 Show("start");
 Engine.Press(KeyCode.Space);
 Show("jump with Space");
-player.SendMessage("OnCollisionEnter", new Collision { collider = GameObject.Find("groundCollider").GetComponent<Collider>() });
+Scenes.Collide(player, GameObject.Find("groundCollider"));
 Show("landed");
 Scenes.Touch(player, GameObject.Find("ShurikenPickUp"));
 Show("shuriken picked up");

@@ -16,6 +16,10 @@ public static class Scenes {
 		target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
 	}
 
+	public static void Collide(GameObject target, GameObject other) {
+		target.SendMessage("OnCollisionEnter", new Collision { collider = other.GetComponent<Collider>() });
+	}
+
 	public static Texture[] Textures(string name, int count) {
 		Texture[] textures = new Texture[count];
 		for (int i = 0; i < count; i++)

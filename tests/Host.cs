@@ -26,8 +26,4 @@ static class Host {
 	public static bool Played(string clip) {
 		return Out.ToString().Contains("sound " + clip);
 	}
-
-	public static void Land(GameObject player, string ground) {
-		player.SendMessage("OnCollisionEnter", new Collision { collider = Scenes.Thing(ground).GetComponent<Collider>() });
-	}
 }

@@ -27,7 +27,7 @@ public class PlayerTests {
 		Assert.Equal(500, player.rigidbody.velocity.y);
 		Assert.Equal(98, PlayerController.playerHealthCount);
 
-		Host.Land(player.gameObject, "groundCollider (2)");
+		Scenes.Collide(player.gameObject, Scenes.Thing("groundCollider (2)"));
 		Assert.Equal(States.run, PlayerController.presentPlayerState);
 		Assert.True(player.canJump);
 		Assert.Equal(1, player.audio.volume);
@@ -39,7 +39,7 @@ public class PlayerTests {
 		Engine.Click("Jump");
 		Scenes.Run(2 / 60f);
 		Assert.Equal(States.jump, PlayerController.presentPlayerState);
-		Host.Land(player.gameObject, "wall");
+		Scenes.Collide(player.gameObject, Scenes.Thing("wall"));
 		Assert.Equal(States.jump, PlayerController.presentPlayerState);
 		Assert.False(player.canJump);
 	}
@@ -155,7 +155,7 @@ public class PlayerTests {
 		Scenes.Touch(player.gameObject, GameObject.Find("Enemy"));
 		Assert.Equal(-5, PlayerController.playerHealthCount);
 		Assert.Equal(States.jump, PlayerController.presentPlayerState);
-		Host.Land(player.gameObject, "groundCollider");
+		Scenes.Collide(player.gameObject, Scenes.Thing("groundCollider"));
 		Scenes.Touch(player.gameObject, Scenes.Thing("cloud"));
 		Assert.Equal(States.dead, PlayerController.presentPlayerState);
 	}
