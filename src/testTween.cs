@@ -14,9 +14,9 @@ public class testTween : MonoBehaviour {
 	/// <summary>
 	/// Receives the tweened value each update as iTween calls it by name.
 	/// </summary>
-	void updateCounFunction(int value)
+	void updateCounFunction(float value)
 	{
-		CoinsToDisplay = value;
+		CoinsToDisplay = (int)value;
 	}
 
 	void OnGUI()

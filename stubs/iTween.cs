@@ -63,7 +63,7 @@ public class iTween : MonoBehaviour {
 			transform.localScale = begin + (Vector3)args["amount"] * (float)(Math.Sin(t * Math.PI * 6) * (1 - t));
 		} else {
 			float from = Convert.ToSingle(args["from"]), value = from + (Convert.ToSingle(args["to"]) - from) * e;
-			gameObject.SendMessage((string)args["onupdate"], args["from"] is int ? (object)Mathf.RoundToInt(value) : value);
+			gameObject.SendMessage((string)args["onupdate"], value);
 		}
 	}
 
