@@ -33,7 +33,7 @@ public class EnemyHeadController : MonoBehaviour {
 			useBoxCollider.enabled = false;
 
 			// 画面から消す
-			useSpriteRenderer.enabled = true;
+			useSpriteRenderer.enabled = false;
 			// The enemy stays in the scene but becomes invisible.
 			useEnemySpriteRenderer.enabled = false;
 		}

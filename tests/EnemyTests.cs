@@ -63,7 +63,6 @@ public class EnemyTests {
 		BoxCollider bodyCollider = body.AddComponent<BoxCollider>();
 		EnemyHeadController head = new GameObject("head").AddComponent<EnemyHeadController>();
 		SpriteRenderer headSprite = head.gameObject.AddComponent<SpriteRenderer>();
-		headSprite.enabled = false;
 		BoxCollider headCollider = head.gameObject.AddComponent<BoxCollider>();
 		head.enemy = enemy;
 		head.enemyChild = body;
@@ -73,8 +72,7 @@ public class EnemyTests {
 		Assert.True(headCollider.enabled);
 		Scenes.Touch(head.gameObject, Scenes.Thing("foot", "FootCharacter"));
 		Assert.True(Host.Played("enemyDead"));
-		Assert.False(headCollider.enabled || bodyCollider.enabled || enemySprite.enabled);
-		Assert.True(headSprite.enabled);
+		Assert.False(headCollider.enabled || bodyCollider.enabled || enemySprite.enabled || headSprite.enabled);
 	}
 
 	// Job 10: heart and star
