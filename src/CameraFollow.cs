@@ -22,11 +22,11 @@ public class CameraFollow : MonoBehaviour {
 			// The camera moves only once it passes the dead zone edge; with deadZone 0 it snaps to
 			// the target every frame.
 			if (cam.transform.position.x >= transform.position.x + deadZone) {
-				cam.transform.position = new Vector3 (transform.position.x + deadZone + 8f, transform.position.y, -1);
+				cam.transform.position = new Vector3 (transform.position.x + deadZone + 8f, cam.transform.position.y, -1);
 			}
 			if (cam.transform.position.x <= transform.position.x - deadZone) {
 				Debug.Log ("left");
-				cam.transform.position = new Vector3 (transform.position.x - deadZone, transform.position.y, -1);
+				cam.transform.position = new Vector3 (transform.position.x - deadZone, cam.transform.position.y, -1);
 			}
 		}
 
