@@ -16,7 +16,7 @@ public class takeScreenShot : MonoBehaviour {
 		// The requested size may not apply until a later frame, so the name can carry the previous
 		// resolution.
 		Screen.SetResolution(640,1136,false);
-		resolution = string.Empty + Screen.width
+		resolution = Screen.width
 			+ "X" + Screen.height;
 		Application.CaptureScreenshot("ScreenShot-"+resolution+"-"+PlayerPrefs.GetInt("number",0)+".png");
 		// The counter persists across runs so screenshot names do not repeat.
