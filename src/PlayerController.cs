@@ -169,11 +169,11 @@ public class PlayerController : MonoBehaviour {
 		if(textureSlideCounter >= 3 && canShoot)
 		{
 			canShoot = false;
-			Vector3 targetLeftandReight = shootingTarget.position;
+			Vector3 spawnPosition = shootingTarget.position;
 			// Spawned 100 units ahead, hidden and destroyed after 0.1s, so the sword hit acts as a
 			// brief invisible projectile.
-			targetLeftandReight.x = 100 + shootingTarget.position.x; 
-			GameObject go  =  Instantiate(shuriken, targetLeftandReight , shootingTarget.rotation) as GameObject;
+			spawnPosition.x = 100 + shootingTarget.position.x; 
+			GameObject go  =  Instantiate(shuriken, spawnPosition , shootingTarget.rotation) as GameObject;
 			SoundController.Static.PlayAttack1();
 			canShoot = false;
 			Destroy(go,0.1f);
@@ -196,9 +196,9 @@ public class PlayerController : MonoBehaviour {
 		if(textureSlideCounter >= 3 && canShoot1 && numberOfShuriken > 0)
 		{
 			canShoot1 = false;
-		Vector3 targetLeftandReight = shootingTarget.position;
-		targetLeftandReight.x = 1 + shootingTarget.position.x; 
-			Instantiate(shuriken, targetLeftandReight , shootingTarget.rotation);
+		Vector3 spawnPosition = shootingTarget.position;
+		spawnPosition.x = 1 + shootingTarget.position.x; 
+			Instantiate(shuriken, spawnPosition , shootingTarget.rotation);
 			numberOfShuriken --;
 			SoundController.Static.playWeaponThrow();
 			canShoot1 = false;
@@ -217,9 +217,9 @@ public class PlayerController : MonoBehaviour {
 		if(textureSlideCounter >= 3 && canShoot2 && numberOfKunai > 0)
 		{
 			canShoot2 = false;
-			Vector3 targetLeftandReight = shootingTarget.position;
-			targetLeftandReight.x = 1 + shootingTarget.position.x; 
-			Instantiate(kunai, targetLeftandReight , shootingTarget.rotation);
+			Vector3 spawnPosition = shootingTarget.position;
+			spawnPosition.x = 1 + shootingTarget.position.x; 
+			Instantiate(kunai, spawnPosition , shootingTarget.rotation);
 			numberOfKunai --;
 			SoundController.Static.playWeaponThrow();
 		}

@@ -5,21 +5,21 @@ using UnityEngine;
 /// </summary>
 public class SpalshScreen : MonoBehaviour {
 
-	private Vector3 orignalScale;
+	private Vector3 originalScale;
 	public GameObject logo;
 
 	private void OnEnable()
 	{
 		// The target scale is taken before zeroing it so the tween can grow back to the authored
 		// size.
-		orignalScale = logo.transform.localScale;
+		originalScale = logo.transform.localScale;
 		logo.transform.localScale = Vector3.zero ;}
 	
 	void Start()
 	{
 		Invoke("loadMenuLevel",2);
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;  
-		iTween.ScaleTo(logo,iTween.Hash("scale",orignalScale,"time",1f,"easetype",iTween.EaseType.easeInOutElastic,"delay",0.2f));
+		iTween.ScaleTo(logo,iTween.Hash("scale",originalScale,"time",1f,"easetype",iTween.EaseType.easeInOutElastic,"delay",0.2f));
 	}
 	
 	void loadMenuLevel()
