@@ -13,9 +13,9 @@ public class CloudController : MonoBehaviour {
 
 
 	// DestroyObjectタグとの被衝判定
-	void OnTriggerEnter (Collider get) {
+	void OnTriggerEnter (Collider incoming) {
 		// Only the cleanup zone's tag removes the cloud; other triggers are ignored.
-		if(get.tag == "DestroyObjectZone"){
+		if(incoming.tag == "DestroyObjectZone"){
 
 			// ゲームオブジェクトを破壊する
 			Destroy(gameObject);

@@ -12,11 +12,11 @@ public class DestroyObjectController: MonoBehaviour {
 	}
 
 	// 移動オブジェクトの衝突判定
-	void OnTriggerEnter (Collider get) {
+	void OnTriggerEnter (Collider incoming) {
 		Debug.Log ("test");
 		// Only objects tagged CloudObject are removed; the zone itself stays.
-		if (get.tag == "CloudObject") {
-			Destroy (get.gameObject);
+		if (incoming.tag == "CloudObject") {
+			Destroy (incoming.gameObject);
 		}
 	}
 

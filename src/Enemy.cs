@@ -25,12 +25,12 @@ public class Enemy : MonoBehaviour {
 				presentEnemyState=enemyStates.run;
 				
 				// Random.Range with ints excludes the upper bound, so speed is 5 or 6.
-				int random_1=Random.Range(5,7);
+				int randomSpeed=Random.Range(5,7);
 				
-				GetComponent<VerticalMovement>().speed=random_1;
+				GetComponent<VerticalMovement>().speed=randomSpeed;
 				
 					// Animation rate follows movement speed: speed 6 gives 12 frames per second.
-					runAnimationSpeed=random_1*2;
+					runAnimationSpeed=randomSpeed*2;
 	}
 	
 	// Update is called once per frame

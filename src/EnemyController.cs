@@ -14,7 +14,7 @@ public class EnemyController : MonoBehaviour {
 	/// <summary>
 	/// Empty handlers, so collisions and triggers on this body do nothing here.
 	/// </summary>
-	void OnCollisionEnter (Collision get) {
+	void OnCollisionEnter (Collision incoming) {
 	}
 
 	void OnTriggerEnter (Collider incoming) {

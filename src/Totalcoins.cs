@@ -8,13 +8,13 @@ public class Totalcoins : MonoBehaviour {
 	public TextMesh totalCoinsTxt;
 	public static Totalcoins Static;
 	public static int totalCoins = 0;
-	private int n;
+	private int totalCoinsAtStart;
 
 	// Use this for initialization
 	void Start () {
 		// Snapshot of the total at start; InGameFinalCoins writes it back, discarding changes made
 		// since.
-		n = PlayerPrefs.GetInt("TotalCoins",0);
+		totalCoinsAtStart = PlayerPrefs.GetInt("TotalCoins",0);
 		Static = this;
 		UpdateCoins();
 	}
@@ -46,7 +46,7 @@ public class Totalcoins : MonoBehaviour {
 	}
 	public void InGameFinalCoins()
 	{
-		PlayerPrefs.SetInt("TotalCoins", n);
+		PlayerPrefs.SetInt("TotalCoins", totalCoinsAtStart);
 		UpdateCoins();
 	}
 	
