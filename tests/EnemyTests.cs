@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class EnemyTests {
-	// Job 7: enemy
+	// Enemy
 	[Fact]
 	public void TheEnemyRunsLeftAtFiveOrSixWithFramesAtTwiceTheSpeed() {
 		Host.Game();
@@ -53,7 +53,7 @@ public class EnemyTests {
 		Assert.False(enemy.renderer.enabled);
 	}
 
-	// Job 9: stomp
+	// Stomp
 	[Fact]
 	public void AFootOnTheHeadStompsTheEnemy() {
 		Host.Game();
@@ -75,7 +75,7 @@ public class EnemyTests {
 		Assert.False(headCollider.enabled || bodyCollider.enabled || enemySprite.enabled || headSprite.enabled);
 	}
 
-	// Job 10: heart and star
+	// Heart and star
 	[Fact]
 	public void HeartAndStarGiveHealthAndScore() {
 		Host.Game();

@@ -7,7 +7,7 @@ public class PlayerTests {
 		return InGameUI.staticInstance.healthBar.renderer.material.GetFloat("_OffSetX");
 	}
 
-	// Job 3: run and jump
+	// Run and jump
 	[Fact]
 	public void JumpCostsHealthMutesTheRunAndLandsOnTheGround() {
 		PlayerController player = Host.Game();
@@ -55,7 +55,7 @@ public class PlayerTests {
 		Assert.Same(shown, player.playerMaterial.mainTexture);
 	}
 
-	// Job 4: attacks
+	// Attacks
 	[Fact]
 	public void TheSwordHitAppearsUnseenAheadAndGoesATenthOfASecondLater() {
 		PlayerController player = Host.Game();
@@ -99,7 +99,7 @@ public class PlayerTests {
 		Assert.NotNull(GameObject.Find("kunai(Clone)"));
 	}
 
-	// Job 5: pickups
+	// Pickups
 	[Fact]
 	public void PickupsAddCoinsAndTheSavedWeaponCounts() {
 		PlayerController player = Host.Game();
@@ -130,7 +130,7 @@ public class PlayerTests {
 		Assert.NotNull(GameObject.Find("Coins"));
 	}
 
-	// Job 6: hurt, death, game end
+	// Hurt, death, game end
 	[Fact]
 	public void AnEnemyHurtsARunningPlayer() {
 		PlayerController player = Host.Game();
@@ -181,7 +181,7 @@ public class PlayerTests {
 		Assert.True(Host.Played("end"));
 	}
 
-	// Job 8: HUD
+	// HUD
 	[Fact]
 	public void TheHudRequestsActionsAndShowsTheCounts() {
 		Host.Game();

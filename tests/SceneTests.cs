@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class SceneTests {
-	// Job 1: splash
+	// Splash
 	[Fact]
 	public void TheSplashGrowsTheLogoBackAndLoadsHomeAfterTwoSeconds() {
 		Host.Reset();
@@ -34,7 +34,7 @@ public class SceneTests {
 		Assert.Equal("Home", Application.loadedLevelName);
 	}
 
-	// Job 2: loading animation
+	// Loading animation
 	[Fact]
 	public void TheLoadingRunnerAndDotsLoopEachAtItsOwnSpeed() {
 		Host.Reset();
@@ -53,7 +53,7 @@ public class SceneTests {
 		Assert.Equal("dot1", loading.dotMaterial.mainTexture.name);
 	}
 
-	// Job 11: coin total
+	// Coin total
 	[Fact]
 	public void TheCoinTotalIsSavedShownAndKeyed() {
 		Host.Reset();
@@ -82,7 +82,7 @@ public class SceneTests {
 		Assert.Equal(7, PlayerPrefs.GetInt("TotalCoins", 0));
 	}
 
-	// Job 12: camera follow
+	// Camera follow
 	[Fact]
 	public void TheCameraFollowsPastTheDeadZoneAndNeverBelowTheMinimum() {
 		Host.Reset();
@@ -108,7 +108,7 @@ public class SceneTests {
 		Assert.Equal(new Vector3(13, 8, -1), cam.position);
 	}
 
-	// Job 13: clean-up
+	// Clean-up
 	[Fact]
 	public void CleanUpRemovesCloudsLeaversBrokenBlocksAndCoinEffects() {
 		Host.Reset();
@@ -141,7 +141,7 @@ public class SceneTests {
 		Assert.Null(GameObject.Find("block"));
 	}
 
-	// Job 14: moving scenery
+	// Moving scenery
 	[Fact]
 	public void SceneryScrollsWhileShownRotatesAndMovesLeft() {
 		Host.Reset();
@@ -162,7 +162,7 @@ public class SceneTests {
 		Assert.Equal(1.008f, shown.material.GetTextureOffset("_MainTex").x, 3);
 	}
 
-	// Job 15: screenshot
+	// Screenshot
 	[Fact]
 	public void TheScreenshotIsNamedBySizeAndCountsOn() {
 		Host.Reset();
@@ -175,7 +175,7 @@ public class SceneTests {
 		Assert.Equal(5, PlayerPrefs.GetInt("number", 0));
 	}
 
-	// Job 16: tweens
+	// Tweens
 	[Fact]
 	public void TweensPulseTheTitleCountTheCoinsAndPunchAScale() {
 		Host.Reset();
